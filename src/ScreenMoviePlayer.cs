@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ScreenMoviePlayer : MonoBehaviour {
+	
+	MovieTexture MovTexture;
+		
+	void Start () {
+		Renderer renderer = gameObject.renderer;
+		Material mat = renderer.material;
+		Texture tex = mat.GetTexture("_MainTex");
+		// Starts playback of the screen's movie as soon as the object starts.
+		MovTexture.Play();
+	}
+}
