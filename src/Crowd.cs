@@ -43,6 +43,8 @@ public class Crowd : MonoBehaviour {
 			selectedSprite -= 0.1f;
 			else if(selectedSprite == 0.0f || selectedSprite == 0.2f || selectedSprite == 0.4f || selectedSprite == 0.6f)
 			selectedSprite += 0.1f;
+			// Back onto the exact tenth, so the tests above match again after float rounding.
+			selectedSprite = Mathf.RoundToInt(selectedSprite * 10) / 10f;
 			
 			texOffset = new Vector2(selectedSprite,0);
 			spriteTex.mainTextureOffset = texOffset;

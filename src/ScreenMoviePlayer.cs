@@ -8,6 +8,7 @@ public class ScreenMoviePlayer : MonoBehaviour {
 		Renderer renderer = gameObject.renderer;
 		Material mat = renderer.material;
 		Texture tex = mat.GetTexture("_MainTex");
+		MovTexture = tex as MovieTexture;
 		// Starts playback of the screen's movie as soon as the object starts.
 		MovTexture.Play();
 	}
