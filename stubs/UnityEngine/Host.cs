@@ -208,8 +208,11 @@ namespace UnityEngine
 		{
 			List<Collider> colliders = new List<Collider>();
 			foreach (GameObject found in Objects)
-				if (found.GetComponent<Collider>() != null)
-					colliders.Add(found.GetComponent<Collider>());
+			{
+				Collider collider = found.GetComponent<Collider>();
+				if (collider != null)
+					colliders.Add(collider);
+			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
