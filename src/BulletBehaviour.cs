@@ -48,11 +48,12 @@ public class BulletBehaviour : MonoBehaviour
 	
 	void Update ()
 	{
-		// Set by whoever reuses this pooled puck; it restarts the 3 second lifetime and snaps the
-		// puck back to the spawner.
+		// Set by whoever reuses this pooled puck; it restarts the 3 second lifetime and the speed and
+		// snaps the puck back to the spawner.
 		if(justActivated == true)
 		{
 			justActivated = false;
+			z = 0;
 			timeToDestroy = Time.time + 3.0f;
 			SpawnPos = GameObject.Find("PuckSpawner").transform.position;
 			myTransform.position = SpawnPos;

@@ -188,7 +188,7 @@ public class Interface : MonoBehaviour
 		
 		if (interfaceType == InterfaceType.gameOver)
 		{
-			GUI.DrawTexture(new Rect(0, 0, Screen.currentResolution.width, Screen.currentResolution.height), gameOverImage, ScaleMode.ScaleToFit, true);
+			GUI.DrawTexture(new Rect(0, 0, nativeWidth, nativeHeight), gameOverImage, ScaleMode.ScaleToFit, true);
 			
 			if (GUI.Button(new Rect(500, 670, 350, 50), "Return to Main Menu"))
 			{
@@ -210,7 +210,7 @@ public class Interface : MonoBehaviour
 		{			
 			if (showOptions == false && showCredits == false && showScores == false)
 			{
-				GUI.DrawTexture(new Rect(0, 0, Screen.currentResolution.width, Screen.currentResolution.height), menuImage, ScaleMode.ScaleToFit, true);
+				GUI.DrawTexture(new Rect(0, 0, nativeWidth, nativeHeight), menuImage, ScaleMode.ScaleToFit, true);
 
 				GUI.Label(new Rect(565, 500, 320, 50), "Enter Name Here");
 				GUI.Label(new Rect(300, 425, 800, 200), "This game was created as part of the University of Portsmouth Game Jam 2013 over the course of 5 days.");

@@ -207,7 +207,11 @@ public class GameTests : Play
 		Host.Press("Fire1");
 		Host.Step();
 		Assert.True(Logic.puckObject[1].activeSelf);
-		Host.Run(3.1f);
+		// The pooled puck ran before it was fired, and starts again at the first puck's speed.
+		float again = Logic.puckObject[1].transform.position.z;
+		Host.Run(0.5f);
+		Assert.Equal(half - start, Logic.puckObject[1].transform.position.z - again, 3);
+		Host.Run(2.6f);
 		Assert.False(Logic.puckObject[1].activeSelf);
 	}
 

@@ -7,7 +7,10 @@ public class MenuTests : Play
 	[Fact]
 	public void MenuFadesInWithItsImagePromptFieldAndButtons()
 	{
+		// The GUI matrix scales the 1368 x 768 layout to the screen, so the image fills it.
+		Screen.SetResolution(1920, 1080, false);
 		Load("Main Menu");
+		Assert.Equal(new Rect(0, 0, 1368, 768), Drawn("menuImage").rect);
 		Assert.Equal(1, Drawn("white").color.a);
 		foreach (string text in new[] { "menuImage", "Enter Name Here", "Play", "Hi-scores", "Options", "Credits" })
 			Assert.Contains(Host.Drawn, drawn => drawn.text == text);
@@ -145,9 +148,10 @@ public class MenuTests : Play
 	{
 		PlayerPrefs.SetInt("0HighScore", 42);
 		PlayerPrefs.SetString("0HighScoreName", "Alice");
+		Screen.SetResolution(1920, 1080, false);
 		Load("GameOver");
 		Assert.Equal(1, Drawn("white").color.a);
-		Assert.Contains(Host.Drawn, drawn => drawn.text == "gameOverImage");
+		Assert.Equal(new Rect(0, 0, 1368, 768), Drawn("gameOverImage").rect);
 		Assert.Equal(new Rect(150, 250, 100, 50), Drawn("42").rect);
 		Assert.Equal(new Rect(150, 220, 700, 50), Drawn("Alice").rect);
 		Click("Return to Main Menu");

@@ -15,6 +15,7 @@ public abstract class Play
 		Scenes.Register();
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
+		Screen.SetResolution(1368, 768, false);
 		Host.SetAxis("Mouse X", 0);
 	}
 
