@@ -156,7 +156,7 @@ public class Scroll : MonoBehaviour
 		InvokeRepeating("CheckStadiumPosition", 0, 0.1f);
 		InvokeRepeating("SpawnCollectables", 3, 0.25f);
 		InvokeRepeating("SpawnObstacles", 0, 1);
-		StartCoroutine(ChangeObstacleType());
+		StartCoroutine("ChangeObstacleType");
 	}
 	
 	void Update()
@@ -242,7 +242,7 @@ public class Scroll : MonoBehaviour
 			if(stadiumCounter == 4 || stadiumCounter == 8 || stadiumCounter == 12 || stadiumCounter == 0) // reset Gantries every 4 section
 			{
 				int temp = stadiumCounter / 4; // need to go into [0] so divide by 4 to get right value
-				Vector3 tempPosition = startPosition + new Vector3(0, 5, 0); // set offscreen
+				Vector3 tempPosition = startPosition + new Vector3(0, 5.5f, 0); // set offscreen
 				gantryTransform[temp].position = tempPosition; // place on gantry list, behind scene transition
 			}
 		}
@@ -334,13 +334,13 @@ public class Scroll : MonoBehaviour
 			
 			changeObstacleMode = false;	// set our trigger back
 			spawnEnemies = false;	// reset bool
-			StartCoroutine(ChangeObstacleType());	// wait a bit and check to change again
+			StartCoroutine("ChangeObstacleType");	// wait a bit and check to change again
 		}
 		
 		switch(obstacleSpawnPattern) // run current obstacle mode
 		{
-		// The early exits in the patterns below stop ChangeObstacleType by name. That stops only
-		// coroutines started with the string overload, so the timed switch can still fire later.
+		// The early exits in the patterns below stop the waiting ChangeObstacleType by name, so
+		// only the timer started with the new pattern can end it.
 		case 0: // no obstacle spawning
 			if(difficultyCounter > 40)
 			{
@@ -712,13 +712,11 @@ public class Scroll : MonoBehaviour
 				if(kidToSpawn >= 12)
 					kidToSpawn = 0;
 				
-				// When difficultyCounter is from 80 to 119 no branch waits, so the remaining kids
-				// spawn in the same frame.
 				if(difficultyCounter < 20)
 					yield return new WaitForSeconds(Random.Range(0.1f, 0.3f));
 				else if(difficultyCounter >= 20 && difficultyCounter < 80)
 					yield return new WaitForSeconds(Random.Range(0.1f, 0.2f));
-				else if(difficultyCounter >= 120)
+				else if(difficultyCounter >= 80)
 					yield return new WaitForSeconds(Random.Range(0.05f, 0.15f));
 			}
 			else

@@ -19,7 +19,7 @@ public class SpawnBullet : MonoBehaviour {
 	
 	void Fire()
 	{
-		GameObject tempBullet = new GameObject();
+		GameObject tempBullet;
 		// Loads the puck prefab from Resources on every shot, so the path must stay under a
 		// Resources folder.
 		tempBullet = Instantiate(Resources.Load("Prefabs/Projectiles/PuckProjectile")) as GameObject;	// instantiate Puck

@@ -12,8 +12,7 @@ public class StickRotate : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Vector3.up is not scaled by deltaTime, so the stick turns 500 degrees per second plus
-		// one extra degree per frame.
-		myTransform.Rotate(Vector3.up + Speed * Time.deltaTime);
+		// Turns 500 degrees per second at any frame rate.
+		myTransform.Rotate(Speed * Time.deltaTime);
 	}
 }

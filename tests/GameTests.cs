@@ -248,7 +248,7 @@ public class GameTests : Play
 		float height = text.position.y, angle = stick.rotation.eulerAngles.y;
 		Host.Step();
 		Assert.Equal(height + 0.03f, text.position.y, 4);
-		Assert.Equal(1 + 500 / 60f, (stick.rotation.eulerAngles.y - angle + 360) % 360, 3);
+		Assert.Equal(500 / 60f, (stick.rotation.eulerAngles.y - angle + 360) % 360, 3);
 	}
 
 	[Fact]

@@ -14,6 +14,7 @@ namespace UnityEngine
 		{
 			internal MonoBehaviour owner;
 			internal IEnumerator body;
+			internal string name;
 			internal float resumeAt;
 			internal bool done;
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -155,15 +156,27 @@ namespace UnityEngine
 		// Runs to the first yield at once; the rest runs in the frame loop.
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Host.Routine started = new Host.Routine { owner = this, body = routine };
+			StartCoroutine(routine, null);
+		}
+
+		public void StartCoroutine(string methodName)
+		{
+			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName);
+		}
+
+		void StartCoroutine(IEnumerator routine, string methodName)
+		{
+			Host.Routine started = new Host.Routine { owner = this, body = routine, name = methodName };
 			Host.routines.Add(started);
 			started.Advance();
 		}
 
-		// Stops only coroutines started by name; this stand-in has no StartCoroutine(string), so
-		// there are none to stop.
+		// Stops only this script's coroutines that were started by that name.
 		public void StopCoroutine(string methodName)
 		{
+			foreach (Host.Routine routine in Host.routines)
+				if (routine.owner == this && routine.name == methodName)
+					routine.done = true;
 		}
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
