@@ -254,21 +254,23 @@ namespace UnityEngine
 						Call(script, method);
 		}
 
-		// As the engine does, an exception is written out and the frame goes on.
-		internal static void Call(MonoBehaviour script, string method, object value = null)
+		// As the engine does, an exception is written out and the frame goes on. Gives back what
+		// the method returns.
+		internal static object Call(MonoBehaviour script, string method, object value = null)
 		{
 			MethodInfo found;
 			if (!methods.TryGetValue((script.GetType(), method), out found))
 				methods[(script.GetType(), method)] = found = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (found == null)
-				return;
+				return null;
 			try
 			{
-				found.Invoke(script, found.GetParameters().Length == 0 ? null : new[] { value });
+				return found.Invoke(script, found.GetParameters().Length == 0 ? null : new[] { value });
 			}
 			catch (TargetInvocationException e)
 			{
 				Report(e.InnerException, script, method);
+				return null;
 			}
 		}
 

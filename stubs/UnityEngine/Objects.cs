@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -161,7 +160,7 @@ namespace UnityEngine
 
 		public void StartCoroutine(string methodName)
 		{
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName);
+			StartCoroutine((IEnumerator)Host.Call(this, methodName), methodName);
 		}
 
 		void StartCoroutine(IEnumerator routine, string methodName)
