@@ -87,7 +87,7 @@ public class Interface : MonoBehaviour
 				"over the course of 5 days\n\n\n" +
 				"Copyright The Bluefield Studio Ltd - 2013";
 
-			creditsText.text = creditsText.text = creditText;
+			creditsText.text = creditText;
 			creditsTextTransform = creditsText.transform;
 			
 			creditsText.enabled = false;
@@ -168,7 +168,7 @@ public class Interface : MonoBehaviour
 		// ratios are about 1.40 and 1.41, so a button at x 530 is drawn near x 744.
 		resolutionRatioX = curResX / nativeWidth;
 		resolutionRatioY = curResY / nativeHeight;     
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(resolutionRatioX, resolutionRatioY, 1)); 
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resolutionRatioX, resolutionRatioY, 1)); 
 		GUI.skin = customSkin;
 					
 		if (interfaceType == InterfaceType.game)
@@ -343,13 +343,13 @@ public class Interface : MonoBehaviour
 				// AudioSource.
 				AudioListener.volume = GUI.HorizontalSlider(new Rect(615, 150, 100, 30), AudioListener.volume, 0, 1);
 				// Shown as 0–100, so 0.456 is displayed as 46.
-				int volumeToInt = Mathf.RoundToInt(AudioListener.volume * 100);
-				GUI.Label(new Rect(650, 175, 100, 40), volumeToInt.ToString());
+				int sfxVolumeToInt = Mathf.RoundToInt(AudioListener.volume * 100);
+				GUI.Label(new Rect(650, 175, 100, 40), sfxVolumeToInt.ToString());
 
 				GUI.Label(new Rect(580, 250, 200, 40), "Music Volume");
 				musicVolume = GUI.HorizontalSlider(new Rect(615, 300, 100, 30), musicVolume, 0, 1);
-				int volumeToInt2 = Mathf.RoundToInt(musicVolume * 100);
-				GUI.Label(new Rect(650, 325,100, 40), volumeToInt2.ToString());
+				int musicVolumeToInt = Mathf.RoundToInt(musicVolume * 100);
+				GUI.Label(new Rect(650, 325,100, 40), musicVolumeToInt.ToString());
 			}
 		}
 
