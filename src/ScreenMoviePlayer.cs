@@ -5,10 +5,7 @@ public class ScreenMoviePlayer : MonoBehaviour {
 	MovieTexture MovTexture;
 		
 	void Start () {
-		Renderer renderer = gameObject.renderer;
-		Material mat = renderer.material;
-		Texture tex = mat.GetTexture("_MainTex");
-		MovTexture = tex as MovieTexture;
+		MovTexture = renderer.material.GetTexture("_MainTex") as MovieTexture;
 		// Starts playback of the screen's movie as soon as the object starts.
 		MovTexture.Play();
 	}

@@ -19,9 +19,8 @@ public class SpawnBullet : MonoBehaviour {
 	
 	void Fire()
 	{
-		GameObject tempBullet;
 		// Loads the puck prefab from Resources on every shot, so the path must stay under a
 		// Resources folder.
-		tempBullet = Instantiate(Resources.Load("Prefabs/Projectiles/PuckProjectile")) as GameObject;	// instantiate Puck
+		Instantiate(Resources.Load("Prefabs/Projectiles/PuckProjectile"));	// instantiate Puck
 	}
 }
