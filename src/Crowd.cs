@@ -33,9 +33,9 @@ public class Crowd : MonoBehaviour {
 		//the start time is reset every 0.2 second
 		//this causes the 'switched frames' of the model.
 		//the above code in 'start state is solely for randomizing the animations, adding variation.
-		float funtime = Time.time - startTime;
+		float elapsedTime = Time.time - startTime;
 		
-		if(funtime > 0.2) //defines the interval of each frame skip
+		if(elapsedTime > 0.2) //defines the interval of each frame skip
 		{
 			// Frames alternate in pairs (0.0 and 0.1, 0.2 and 0.3, and so on), so each start
 			// column keeps its own two-frame loop.

@@ -241,9 +241,9 @@ public class Scroll : MonoBehaviour
 			// Counters 0, 4, 8 and 12 map to gantries 0 to 3 through the division below.
 			if(stadiumCounter == 4 || stadiumCounter == 8 || stadiumCounter == 12 || stadiumCounter == 0) // reset Gantries every 4 section
 			{
-				int temp = stadiumCounter / 4; // need to go into [0] so divide by 4 to get right value
+				int gantryIndex = stadiumCounter / 4; // need to go into [0] so divide by 4 to get right value
 				Vector3 tempPosition = startPosition + new Vector3(0, 5.5f, 0); // set offscreen
-				gantryTransform[temp].position = tempPosition; // place on gantry list, behind scene transition
+				gantryTransform[gantryIndex].position = tempPosition; // place on gantry list, behind scene transition
 			}
 		}
 		if(stadiumCounter < 0)
@@ -265,8 +265,8 @@ public class Scroll : MonoBehaviour
 		{
 			// One chance in 8 per call to place the puck. After that, pucks are blocked for 5 to
 			// 19 s, because the int overload of Range excludes 20.
-			int temp = Random.Range(0, 8);
-			if(temp == 0)
+			int puckRoll = Random.Range(0, 8);
+			if(puckRoll == 0)
 			{
 				collectableToSpawn = 0;
 				puckRecentlySpawned = true;
@@ -388,9 +388,9 @@ public class Scroll : MonoBehaviour
 		case 2: // cone spawner (more than one)
 			difficultyCounter++; // always will have object, can increment here
 			// Places 2 or 3 cones, since Range(2, 4) excludes 4.
-			int tempInt2 = Random.Range(2, 4); // always want to have a random number of cones spawning, so do it without subfunction
+			int coneCount = Random.Range(2, 4); // always want to have a random number of cones spawning, so do it without subfunction
 			
-			for(int i = 0; i < tempInt2; i++)
+			for(int i = 0; i < coneCount; i++)
 			{
 				int spawnInt = Random.Range(0, 4); // get random place
 				
@@ -431,9 +431,9 @@ public class Scroll : MonoBehaviour
 			// first waits 3 to 4 s in EnemySpawnTransition.
 			if(spawnEnemies && (difficultyCounter < 80)) // enemies can spawn, start function
 			{
-				int tempInt3 = Random.Range(2, 4); // get number of enemies to spawn
+				int enemyCount = Random.Range(2, 4); // get number of enemies to spawn
 				
-				for(int i = 0; i < tempInt3; i++)
+				for(int i = 0; i < enemyCount; i++)
 				{
 					int spawnInt = Random.Range(0, 4); // get random position
 					
