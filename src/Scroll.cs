@@ -539,7 +539,7 @@ public class Scroll : MonoBehaviour
 	/// <summary>
 	/// Second row of four cones, 0.2 s after the first.
 	/// </summary>
-	System.Collections.IEnumerator LineConeSpawner() // should be self explanitory
+	IEnumerator LineConeSpawner() // should be self explanitory
 	{
 		yield return new WaitForSeconds(0.2f);
 		
@@ -554,7 +554,7 @@ public class Scroll : MonoBehaviour
 		}
 	}
 
-	System.Collections.IEnumerator SingleConeSpawner()
+	IEnumerator SingleConeSpawner()
 	{
 		int spotToOccupy = Random.Range(0, 4);	// start on spot
 		int spawnPattern = Random.Range(0, 3);	// 3 spawn pattern choices
@@ -609,7 +609,7 @@ public class Scroll : MonoBehaviour
 		}
 	}
 
-	System.Collections.IEnumerator EnemyRandomSpawner() // same as above coroutine
+	IEnumerator EnemyRandomSpawner() // same as above coroutine
 	{
 		int spotToOccupy = Random.Range(0, 4);
 		int spawnPattern = Random.Range(0, 3);
@@ -668,7 +668,7 @@ public class Scroll : MonoBehaviour
 		}
 	}
 
-	System.Collections.IEnumerator KidSpawner() // again similar to above, only random (no patterns)
+	IEnumerator KidSpawner() // again similar to above, only random (no patterns)
 	{
 		if(difficultyCounter < 80) // even though it isn't set, just controls spawn speed
 			spawnDifficulty = 3;
@@ -728,7 +728,7 @@ public class Scroll : MonoBehaviour
 	#endregion
 
 	#region Timing Coroutines
-	System.Collections.IEnumerator TimeSinceLastPuck()
+	IEnumerator TimeSinceLastPuck()
 	{
 		// The int overload of Range excludes 20, so the wait is 5 to 19 whole seconds.
 		yield return new WaitForSeconds(Random.Range(5,20));
@@ -739,14 +739,14 @@ public class Scroll : MonoBehaviour
 	/// Asks for a new obstacle pattern after 10 to 20 s; SpawnObstacles restarts this timer after
 	/// each change.
 	/// </summary>
-	System.Collections.IEnumerator ChangeObstacleType()
+	IEnumerator ChangeObstacleType()
 	{
 		float randWaitTime = Random.Range(10.0f, 20.0f);
 		yield return new WaitForSeconds(randWaitTime);
 		changeObstacleMode = true;
 	}
 
-	System.Collections.IEnumerator EnemySpawnTransition()
+	IEnumerator EnemySpawnTransition()
 	{
 		if(difficultyCounter < 30)
 			yield return new WaitForSeconds(4.0f);
